@@ -1,0 +1,9 @@
+namespace BirdGameData.Core;
+
+/// <summary>
+/// Points along a bird's body.
+/// </summary>
+public enum BirdEnd
+{
+    Head, Foot, Center
+}

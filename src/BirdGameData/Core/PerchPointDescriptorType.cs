@@ -1,0 +1,9 @@
+namespace BirdGameData.Core;
+
+/// <summary>
+/// Kinds of perch point descriptor.
+/// </summary>
+public enum PerchPointDescriptorType
+{
+    Wildcard, PerchPointTypeResource, SeedTypeResource
+}

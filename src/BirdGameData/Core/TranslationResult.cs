@@ -1,0 +1,12 @@
+namespace BirdGameData.Core;
+
+/// <summary>
+/// Outcomes of looking up a translation.
+/// </summary>
+public enum TranslationResult
+{
+    Success,
+    NoSlug,
+    NoTranslationForLocale,
+    Unknown,
+}
