@@ -206,10 +206,7 @@ public class GameAnalytics
                 }
 
                 sessions[i].PreviousSession = sessions[i - 1];
-                if (sessions.IsValidIndex(i + 1))
-                {
-                    sessions[i].NextSession = sessions[i + 1];
-                }
+                sessions[i - 1].NextSession = sessions[i];
             }
         }
 

@@ -5,5 +5,5 @@ namespace BirdGameData.Core;
 /// </summary>
 public enum BirdEnd
 {
-    Head, Foot, Center
+    Head, Foot, Center, Right
 }

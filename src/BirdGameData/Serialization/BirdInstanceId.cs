@@ -1,5 +1,4 @@
 using Newtonsoft.Json;
-using WelteVikCore.Systems.Requests;
 
 namespace BirdGameData.Serialization;
 

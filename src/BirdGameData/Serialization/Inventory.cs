@@ -117,7 +117,7 @@ public class Inventory
             // straight away will not see the new item yet.
             InventoryChanged?.Invoke();
 
-            _itemRecords.Add(new ItemRecord(id: id, quantity: 0));
+            _itemRecords.Add(new ItemRecord(ItemId: id, Quantity: 0));
         }
     }
 
@@ -154,7 +154,7 @@ public class Inventory
         }
         else
         {
-            _itemRecords.Add(new ItemRecord(id: id, quantity: quantity));
+            _itemRecords.Add(new ItemRecord(ItemId: id, Quantity: quantity));
         }
 
         InventoryChanged?.Invoke();
@@ -333,7 +333,7 @@ public class Inventory
     {
         if (!HasUpgrade(upgrade))
         {
-            _upgradeRecords.Add(new UpgradeRecord(upgrade, 0, isEnabled: true));
+            _upgradeRecords.Add(new UpgradeRecord(upgrade, 0, IsEnabled: true));
         }
 
         InventoryChanged?.Invoke();
@@ -365,7 +365,7 @@ public class Inventory
         // toggling an upgrade that was never bought also buys it.
         if (!HasUpgrade(upgrade))
         {
-            _upgradeRecords.Add(new UpgradeRecord(upgrade, 0, isEnabled: true));
+            _upgradeRecords.Add(new UpgradeRecord(upgrade, 0, IsEnabled: true));
         }
 
         int index = GetUpgradeRecordIndex(upgrade);

@@ -1,4 +1,3 @@
-using BirdGame;
 using BirdGameData.GuidebookEntries;
 using Godot;
 using Newtonsoft.Json;

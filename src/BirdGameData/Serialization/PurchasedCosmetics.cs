@@ -1,4 +1,3 @@
-using BirdGame;
 using Godot;
 using Newtonsoft.Json;
 using WelteVik.Generated;

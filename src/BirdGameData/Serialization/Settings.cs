@@ -1,4 +1,5 @@
 using System;
+using Newtonsoft.Json;
 using WelteVikCore.Core;
 
 namespace BirdGameData.Serialization
@@ -14,6 +15,40 @@ namespace BirdGameData.Serialization
         /// Files at this version or later store the remember options under separate scopes.
         /// </summary>
         SplitRememberScope = 1
+    }
+
+    /// <summary>
+    /// The player's settings as saved.
+    /// </summary>
+    public class Settings
+    {
+        [JsonProperty("version")]
+        public SettingsVersion Version { get; set; }
+
+        /// <summary>
+        /// The one remember-scope flag of files older than SplitRememberScope.
+        /// </summary>
+        [JsonProperty("remember_scope")]
+        public bool LegacyRememberScope { get; set; }
+
+        [JsonProperty("remember_camera_scope")]
+        public bool RememberCameraScope { get; set; }
+
+        [JsonProperty("remember_binocular_scope")]
+        public bool RememberBinocularScope { get; set; }
+
+        /// <summary>
+        /// Brings settings read from an older file up to the current version, in place.
+        /// </summary>
+        public static void UpgradeSettingsIfNeeded(Settings settings)
+        {
+            if (settings.Version < SettingsVersion.SplitRememberScope)
+            {
+                settings.RememberCameraScope = settings.LegacyRememberScope;
+                settings.RememberBinocularScope = settings.LegacyRememberScope;
+                settings.Version = SettingsVersion.SplitRememberScope;
+            }
+        }
     }
 
     /// <summary>

@@ -1,0 +1,8 @@
+using WelteVikCore.Configuration;
+
+namespace BirdGameData.Core;
+
+[SerializedTypeId("Achievement")]
+public class AchievementConfig : Config
+{
+}

@@ -1,0 +1,8 @@
+using WelteVikCore.Configuration;
+
+namespace BirdGameData.Core;
+
+[SerializedTypeId("Dlc")]
+public class DlcConfig : Config
+{
+}
