@@ -1,6 +1,9 @@
 using System.Runtime.CompilerServices;
+using BirdGameData.Core;
+using BirdGameData.Serialization;
 using Godot;
 using SixLabors.ImageSharp.PixelFormats;
+using WelteVik.Generated;
 using WelteVikCore.Configuration;
 using Xunit;
 
@@ -81,4 +84,26 @@ internal static class TestSetup
 
         return log.ToString();
     }
+}
+
+internal static class Birds
+{
+    internal static readonly BirdPose FacingCamera = new(BirdPoseType.Towards, BirdPoseType.Towards, 0, 0);
+
+    /// <summary>
+    /// A perched bird in a photo, placed by its head, feet and centre as fractions of the frame.
+    /// </summary>
+    internal static BirdDescription At(Vector2 head, Vector2 feet, Vector2 center,
+        BirdDescription.FormatVersion version = BirdDescription.FormatVersion.HasFeetAndHeadPercents,
+        BirdSpeciesEnum species = BirdSpeciesEnum.Mallard)
+    {
+        return new BirdDescription(version, species, BirdAnimation.IdleGround, false, new Vector3(1, 2, 3), true, FacingCamera,
+            false, false, center, feet, head, new BirdInstanceId(7, 42), 0, false);
+    }
+
+    internal static BirdDescription CentredAndLarge(BirdSpeciesEnum species = BirdSpeciesEnum.Mallard) =>
+        At(new Vector2(0.5f, 0.25f), new Vector2(0.5f, 0.75f), new Vector2(0.5f, 0.5f), species: species);
+
+    internal static BirdDescription OffTheFrame(BirdDescription.FormatVersion version = BirdDescription.FormatVersion.HasFeetAndHeadPercents) =>
+        At(new Vector2(1.2f, 0.25f), new Vector2(1.2f, 0.75f), new Vector2(1.2f, 0.5f), version);
 }
