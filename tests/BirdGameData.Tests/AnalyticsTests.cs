@@ -109,6 +109,14 @@ public class AnalyticsTests
     }
 
     [Fact]
+    public void ALobbyWithNoLinkedSessionStillGivesItsRow()
+    {
+        var columns = new LobbyAnalytics("7").GetColumns().ToDictionary(c => c.Name, c => c.Value);
+
+        Assert.Equal((0.0, 0.0), (columns["shortest_associated_session_minutes"], columns["longest_associated_session_minutes"]));
+    }
+
+    [Fact]
     public void ACosmeticAbsentFromConfigGetsAPlaceholderRow()
     {
         var analytics = Analyze(

@@ -40,10 +40,10 @@ public class LobbyAnalytics(string lobbyId) : BaseAnalytics
     private string LobbyModeName => _lobbySettings?.LobbyMode.ToString() ?? "unknown";
 
     [DatabaseColumn("shortest_associated_session_minutes", false)]
-    private double ShortestSessionLength => _sessions.Min(a => a.DurationTimeSpan().TotalMinutes);
+    private double ShortestSessionLength => _sessions.Count == 0 ? 0 : _sessions.Min(a => a.DurationTimeSpan().TotalMinutes);
 
     [DatabaseColumn("longest_associated_session_minutes", false)]
-    private double LongestSessionLength => _sessions.Max(a => a.DurationTimeSpan().TotalMinutes);
+    private double LongestSessionLength => _sessions.Count == 0 ? 0 : _sessions.Max(a => a.DurationTimeSpan().TotalMinutes);
 
     [DatabaseColumn("peak_player_count", false)]
     public int PeakPlayerCount { get; private set; }

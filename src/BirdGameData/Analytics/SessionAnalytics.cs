@@ -43,7 +43,7 @@ public class SessionAnalytics : BaseAnalytics
         {
             if (_hadLongLoad)
             {
-                if (_finishedLongLoad)
+                if (_finishedLongLoad && _lastLongLoadFinishedTime >= _lastLongLoadTime)
                 {
                     return LongLoadingScreen.YesButContinued;
                 }
@@ -163,6 +163,8 @@ public class SessionAnalytics : BaseAnalytics
     private readonly List<TelemetryEventButtonPressed> _buttonPressedEvents = new List<TelemetryEventButtonPressed>();
     private bool _hadLongLoad = false;
     private bool _finishedLongLoad = false;
+    private DateTime _lastLongLoadTime;
+    private DateTime _lastLongLoadFinishedTime;
     private readonly List<LobbyAnalytics> _lobbies = new List<LobbyAnalytics>();
 
     public string LongSummary()
@@ -195,7 +197,7 @@ public class SessionAnalytics : BaseAnalytics
         sb.AppendLine($"- Changed cosmetics {_changedCosmeticCount} times");
         sb.AppendLine($"- Developed {_photosDevelopedCount} photos");
         sb.AppendLine($"- Earned ${_earnedMoney}");
-        sb.AppendLine($"- Used controller: ${_usedController}");
+        sb.AppendLine($"- Used controller: {_usedController}");
         return sb.ToString();
     }
 
@@ -261,11 +263,13 @@ public class SessionAnalytics : BaseAnalytics
         if (payload is TelemetryEventLoadingScreenTooLong)
         {
             _hadLongLoad = true;
+            _lastLongLoadTime = row.CreatedAtTimeStamp > _lastLongLoadTime ? row.CreatedAtTimeStamp : _lastLongLoadTime;
         }
 
         if (payload is TelemetryEventLoadingScreenLongLoadFinished)
         {
             _finishedLongLoad = true;
+            _lastLongLoadFinishedTime = row.CreatedAtTimeStamp > _lastLongLoadFinishedTime ? row.CreatedAtTimeStamp : _lastLongLoadFinishedTime;
         }
 
         if (payload is TelemetryEventAppStopped eventAppStopped)
