@@ -20,6 +20,7 @@ public struct Vector2
     public static Vector2 operator -(Vector2 left, Vector2 right) => new(left.X - right.X, left.Y - right.Y);
     public static Vector2 operator -(Vector2 vec) => new(-vec.X, -vec.Y);
     public static Vector2 operator *(Vector2 vec, float scale) => new(vec.X * scale, vec.Y * scale);
+    public static Vector2 operator *(Vector2 left, Vector2 right) => new(left.X * right.X, left.Y * right.Y);
 
     public float Length() => MathF.Sqrt(X * X + Y * Y);
 

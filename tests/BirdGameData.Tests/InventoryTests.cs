@@ -43,8 +43,11 @@ public class InventoryTests
     public void FirstLoadEquipsTheCameraAndBinocularsAndItemsAreGrantedAndSpent()
     {
         var inventory = new Inventory();
+        var cameraOwnedAtEachChange = new List<bool>();
+        inventory.InventoryChanged += () => cameraOwnedAtEachChange.Add(inventory.HasItem(Camera));
         inventory.OnFirstLoad();
         Assert.Equal((Camera, Binoculars), (inventory.GetItemAtHotbarSlot(0), inventory.GetItemAtHotbarSlot(1)));
+        Assert.All(cameraOwnedAtEachChange, Assert.True);
 
         inventory.GrantConsumable(SeedsA, 3);
         inventory.GrantItem(SeedsA);
@@ -135,6 +138,14 @@ public class InventoryTests
         Assert.Equal(1, loadedHistory.NumberOfBirdSightings(BirdSpeciesEnum.Mallard.Read()));
         Assert.True(RoundTrip(cosmetics).HasBoughtApparel(AnyConfigEnum.CosmeticApparelCapHatCamo));
         Assert.Equal([BiomeEnum.Marsh], RoundTrip(progression).UnlockedBiomes());
+    }
+
+    [Fact]
+    public void ASettingsRangeLeftAtItsDefaultsSpansZeroToOne()
+    {
+        var slider = new SettingsRangeAttribute().GetSliderValues();
+
+        Assert.Equal((0f, 1f), (slider.Min, slider.Max));
     }
 
     [Fact]

@@ -34,7 +34,7 @@ public class RatingTests
         var headOut = Birds.At(new(0.5f, -0.1f), new(0.5f, 0.75f), new(0.5f, 0.4f));
         Assert.Equal((1f, 2f / 3f, 0f), (Birds.CentredAndLarge().CalculateFramingRating(), headOut.CalculateFramingRating(),
             Birds.OffTheFrame().CalculateFramingRating()));
-        Assert.Equal(new Vector2(550, 450), Birds.CentredAndLarge().CenterScreenPosition(new Rect2(new Vector2(100, 0), new Vector2(1600, 900))));
+        Assert.Equal(new Vector2(900, 450), Birds.CentredAndLarge().CenterScreenPosition(new Rect2(new Vector2(100, 0), new Vector2(1600, 900))));
 
         GuidebookPose PoseOf(BirdPoseType body, bool isFlying = false) =>
             (Birds.CentredAndLarge() with { Pose = new BirdPose(body, body, 0, 0), IsFlying = isFlying }).CalculateGuidebookPose();

@@ -265,9 +265,9 @@ public record struct BirdDescription(
 
     private static Vector2 PercentToScreen(Rect2 aspectRatioRect, Vector2 percent)
     {
-        // Both axes are scaled by the rect height. Percent (0.5, 0.5) in a rect at (100, 0) sized
-        // 1600×900 maps to (550, 450).
-        return percent * aspectRatioRect.Size.Y + aspectRatioRect.Position;
+        // X is scaled by the rect width and Y by its height. Percent (0.5, 0.5) in a rect at
+        // (100, 0) sized 1600×900 maps to (900, 450).
+        return percent * aspectRatioRect.Size + aspectRatioRect.Position;
     }
 
     public float TotalSizeAndCenterRating()

@@ -113,11 +113,9 @@ public class Inventory
                 return;
             }
 
-            // The event fires before the record is added, so a handler that reads the inventory
-            // straight away will not see the new item yet.
-            InventoryChanged?.Invoke();
-
             _itemRecords.Add(new ItemRecord(ItemId: id, Quantity: 0));
+
+            InventoryChanged?.Invoke();
         }
     }
 

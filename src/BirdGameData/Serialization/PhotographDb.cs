@@ -142,22 +142,23 @@ public static class PhotographDb
         _savesInProgress++;
         var fileName = photograph.DesiredFileName;
         LocalClient.Print("Writing image " + fileName);
-        var json = await Task.Run(() =>
-        {
-            LocalClient.Print("Serializing image " + fileName);
-
-            // Serializes on a worker thread while Image and the lists can still be changed
-            // elsewhere.
-            var data = photograph.ToSerialized();
-            return JsonConvert.SerializeObject(data, Formatting.Indented);
-        });
         try
         {
+            var json = await Task.Run(() =>
+            {
+                LocalClient.Print("Serializing image " + fileName);
+
+                // Serializes on a worker thread while Image and the lists can still be changed
+                // elsewhere.
+                var data = photograph.ToSerialized();
+                return JsonConvert.SerializeObject(data, Formatting.Indented);
+            });
             await File.WriteAllTextAsync(SerializationConstants.PhotoPath(fileName), json);
         }
         catch (Exception e)
         {
-            // A failed write is logged, and the photo stays cached in memory only.
+            // A failed serialization or write is logged, and the photo stays cached in memory
+            // only.
             LocalClient.Error($"Photo write failed due to {e}");
         }
 

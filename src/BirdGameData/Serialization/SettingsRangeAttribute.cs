@@ -5,9 +5,9 @@ namespace BirdGameData.Serialization;
 [AttributeUsage(AttributeTargets.Property | AttributeTargets.Field)]
 public class SettingsRangeAttribute : Attribute
 {
-    public float Max { get; set; } = 0f;
+    public float Max { get; set; } = 1.0f;
 
-    public float Min { get; set; } = 1.0f;
+    public float Min { get; set; } = 0f;
 
     public float Step { get; set; } = 0.01f;
 
