@@ -101,7 +101,7 @@ public record struct BirdDescription(
         // An Above pose counts as flight even when not flying.
         if (Pose.BodyDirection == BirdPoseType.Above)
         {
-            LocalClient.Error([$"Bird was not flying but was in Above pose, so we count it as flying"]);
+            LocalClient.Error($"Bird was not flying but was in Above pose, so we count it as flying");
             return GuidebookPose.InFlight;
         }
         if (Pose.BodyDirection is 
@@ -147,7 +147,7 @@ public record struct BirdDescription(
         {
             if (shouldLogDetails)
             {
-                LocalClient.Print(["This is an old photo, using the old rating system"]);
+                LocalClient.Print("This is an old photo, using the old rating system");
             }
             result = StarAlgorithm1();
         }
@@ -181,9 +181,9 @@ public record struct BirdDescription(
         var combinedWeighted = sizeWeighted * centerWeighted * poseWeighted;
         if (shouldLogDetails)
         {
-            LocalClient.Print([$"Raw: s{sizeRaw} c{centerRaw} p{Pose.GetPoseRating()}"]);
-            LocalClient.Print([$"Weighted: s{sizeWeighted} c{centerWeighted} p{poseWeighted}"]);
-            LocalClient.Print([$"{(int)(combinedWeighted * 100)}%"]);
+            LocalClient.Print($"Raw: s{sizeRaw} c{centerRaw} p{Pose.GetPoseRating()}");
+            LocalClient.Print($"Weighted: s{sizeWeighted} c{centerWeighted} p{poseWeighted}");
+            LocalClient.Print($"{(int)(combinedWeighted * 100)}%");
         }
         
         if (combinedWeighted >= 0.9f)
@@ -292,7 +292,7 @@ public record struct BirdDescriptionWrapper(
             var species = _species ??= Description.Species.Read();
             if (species == null)
             {
-                LocalClient.Error([$"Failed to load bird at uid: {Description.Species}"]);
+                LocalClient.Error($"Failed to load bird at uid: {Description.Species}");
                 return Description.Species.ReadOrDefault();
             }
             return species;
