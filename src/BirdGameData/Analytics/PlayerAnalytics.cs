@@ -165,14 +165,13 @@ public class PlayerAnalytics : BaseAnalytics
             sb.AppendLine($"- {stars} stars {key.Species} {key.Pose}");
         }
 
-        var totalMoneyGained = TotalMoneyGained;
         // DefaultIfEmpty makes min and max print 0 instead of throwing when nothing was developed.
-        sb.AppendLine($"Gained ${totalMoneyGained} from photos. min: {_moneyGainedPerDevelop.DefaultIfEmpty().Min()} max: {_moneyGainedPerDevelop.DefaultIfEmpty().Max()}");
+        sb.AppendLine($"Gained ${TotalMoneyGained} from photos. min: {_moneyGainedPerDevelop.DefaultIfEmpty().Min()} max: {_moneyGainedPerDevelop.DefaultIfEmpty().Max()}");
         // Guards the percentage against division by zero; e.g. 3 qualified of 12 developed prints
         // 25.0%.
         if (_totalPhotosDeveloped > 0)
         {
-            sb.AppendLine($"{NumberOfGuidebookQualifiedPhotos} of their photos qualified for guidebook ({((float)NumberOfGuidebookQualifiedPhotos / (float)_totalPhotosDeveloped) * 100f:F1}% of total taken photos)");
+            sb.AppendLine($"{NumberOfGuidebookQualifiedPhotos} of their photos qualified for guidebook ({((float)NumberOfGuidebookQualifiedPhotos / _totalPhotosDeveloped) * 100f:F1}% of total taken photos)");
         }
 
         if (_cheatsUsed.Count > 0)

@@ -86,8 +86,7 @@ public record struct BirdDescription(
             // Centre (0.5, 0.5) gives a penalty of -0.1 and a rating of 1.2; centre (0.8, 0.9) is
             // 0.5 away, giving 0.4 and 0.2. Beyond 0.6 from the centre the rating goes negative.
             var centerPenalty = (CenterScreenPercent - screenCenter).Length() - birdHalfWidthPercentOffset;
-            var result = 1.0f - centerPenalty * 2.0f;
-            _savedCenterRating = result;
+            _savedCenterRating = 1.0f - centerPenalty * 2.0f;
         }
         return _savedCenterRating.Value;
     }

@@ -140,9 +140,6 @@ public class Photograph
         _allBirds.Add(bird);
         // The comparison is reversed (b against a), so larger ratings come first.
         _allBirds.Sort((a, b) =>
-        {
-            var bSize = b.Description.TotalSizeAndCenterRating();
-            return bSize.CompareTo(a.Description.TotalSizeAndCenterRating());
-        });
+            b.Description.TotalSizeAndCenterRating().CompareTo(a.Description.TotalSizeAndCenterRating()));
     }
 }
