@@ -185,10 +185,10 @@ public class GameAnalytics
         {
             // Sessions are attached only after every row is read, so each player receives all
             // sessions.
-            if (Players.TryGetValue(sa.PlayerId, out var value))
+            if (Players.TryGetValue(sa.PlayerId, out var player))
             {
-                value.AddSession(sa);
-                sa.Player = value;
+                player.AddSession(sa);
+                sa.Player = player;
             }
         }
 
@@ -217,26 +217,26 @@ public class GameAnalytics
         {
             foreach (var playerId in la.PlayerIds)
             {
-                if (Players.TryGetValue(playerId, out var value))
+                if (Players.TryGetValue(playerId, out var player))
                 {
-                    la.AddPlayer(value);
+                    la.AddPlayer(player);
                 }
             }
 
             foreach (var sessionId in la.SessionIds)
             {
-                if (Sessions.TryGetValue(sessionId, out var value))
+                if (Sessions.TryGetValue(sessionId, out var session))
                 {
-                    la.AddSession(value);
-                    value.AddLobby(la);
+                    la.AddSession(session);
+                    session.AddLobby(la);
                 }
             }
 
             // The owner stays null when no owner join was seen, since OwnerId then remains
             // "unknown".
-            if (Players.TryGetValue(la.OwnerId, out var value2))
+            if (Players.TryGetValue(la.OwnerId, out var owner))
             {
-                la.Owner = value2;
+                la.Owner = owner;
             }
         }
     }
