@@ -21,7 +21,7 @@ float HeadTiltDegrees)
         // never change the pose.
         Vector2 normalizedDisplacement = (myPosition - cameraPosition).Normalized();
 
-        float bodyDirectionAngleRadians = 0;
+        float bodyTiltOffsetDegrees = 0;
         float rawBodyDirectionAngleDegrees = RawBodyDirectionAngleDegrees;
 
         // Sideways snaps the heading onto the camera's right or left axis, whichever is closer to
@@ -37,12 +37,12 @@ float HeadTiltDegrees)
             if (dot > 0)
             {
                 //looking the same way
-                bodyDirectionAngleRadians = -45;
+                bodyTiltOffsetDegrees = -45;
                 rawBodyDirectionAngleDegrees = cameraRightDirection.Angle();
             }
             else
             {
-                bodyDirectionAngleRadians = 45;
+                bodyTiltOffsetDegrees = 45;
                 rawBodyDirectionAngleDegrees = (-cameraRightDirection).Angle();
             }
         }
@@ -55,7 +55,7 @@ float HeadTiltDegrees)
         // The head is forced to left/right only when LeftAndRightOnly and facing the movement
         // direction are both set.
         var headPoseType = GetPoseFromDirection(rawBodyDirectionAngleDegrees + headRelativeDirection, normalizedDisplacement, specialPoseState == SpecialPoseState.LeftAndRightOnly && shouldFaceMovementDirection);
-        return new BirdPose(bodyPoseType, headPoseType, headTilt, bodyTilt + bodyDirectionAngleRadians);
+        return new BirdPose(bodyPoseType, headPoseType, headTilt, bodyTilt + bodyTiltOffsetDegrees);
     }
     private static BirdPoseType GetPoseFromDirection(float direction, Vector2 normalizedDisplacement, bool isLeftAndRight)
     {
